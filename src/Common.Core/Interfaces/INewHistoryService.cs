@@ -1,0 +1,9 @@
+namespace Common.Core.Interfaces
+{
+    public interface INewHistoryService
+    {
+        void Undo();
+
+        void Redo();
+    }
+}

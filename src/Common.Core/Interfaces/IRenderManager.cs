@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Core.Interfaces
+{
+    public interface IRenderManager
+    {
+        event Action<bool> IsCompareVisibleChanged;
+    }
+}

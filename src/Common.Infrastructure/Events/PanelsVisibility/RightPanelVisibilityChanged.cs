@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Common.Infrastructure.Events.PanelsVisibility
+{
+    public class RightPanelVisibilityChanged : PubSubEvent<bool>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Common.Infrastructure.Events.WebEvents
+{
+    public class HideWebScreen : PubSubEvent
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Mediators
+{
+    public class FilesCommands
+    {
+        public CommandMediator ExportToPlugin { get; } = new CommandMediator();
+    }
+}

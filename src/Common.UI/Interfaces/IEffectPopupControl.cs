@@ -1,0 +1,6 @@
+namespace Common.UI.Interfaces
+{
+    public interface IEffectPopupControl
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Prism.Events;
+
+namespace Common.UI.Popups.PopupEvents
+{
+    public class PopupShareExecuteEvent : PubSubEvent<bool>
+    {
+    }
+}

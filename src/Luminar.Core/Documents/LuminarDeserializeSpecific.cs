@@ -1,0 +1,6 @@
+namespace Luminar.Core.Documents
+{
+    public class LuminarDeserializeSpecific
+    {
+    }
+}

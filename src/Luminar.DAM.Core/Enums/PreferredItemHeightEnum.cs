@@ -1,0 +1,9 @@
+namespace Luminar.DAM.Core.Enums
+{
+    public enum PreferredItemHeightEnum
+    {
+        Small,
+        Medium,
+        Large
+    }
+}

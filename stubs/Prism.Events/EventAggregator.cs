@@ -1,0 +1,26 @@
+// Stand-in for Prism's event aggregator, which no registry serves. Publish calls every subscriber,
+// in the order they subscribed, on the publishing thread (there is no UI thread here), and
+// subscribers are held strongly.
+using System;
+using System.Collections.Generic;
+
+namespace Prism.Events
+{
+    public class EventAggregator : IEventAggregator
+    {
+        private readonly Dictionary<Type, object> _events = new Dictionary<Type, object>();
+
+        public TEvent GetEvent<TEvent>() where TEvent : new()
+        {
+            lock (_events)
+            {
+                if (!_events.TryGetValue(typeof(TEvent), out var pubSubEvent))
+                {
+                    pubSubEvent = new TEvent();
+                    _events.Add(typeof(TEvent), pubSubEvent);
+                }
+                return (TEvent)pubSubEvent;
+            }
+        }
+    }
+}
