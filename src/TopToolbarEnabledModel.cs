@@ -345,6 +345,7 @@ namespace Luminar.TopBar.Models
         {
             bool isEditCanPerform = parameters?.SelectedModel != null;
             _topBarButtonsState.IsEnabledShare = isEditCanPerform;
+            SharePopupCanExecuteAction?.Invoke();
 
             if (isEditCanPerform)
             {
@@ -431,6 +432,7 @@ namespace Luminar.TopBar.Models
             RaisePanelsViewButtonVisibilityChanged();
             RaiseLeftPanelVisibilityChanged();
             RaiseImageCompareCanExecute();
+            SharePopupCanExecuteAction?.Invoke();
             RaiseRightPanelModeButtonsEnabledChanged();
             HistoryCanExecuteAction?.Invoke();
         }
