@@ -10,6 +10,7 @@ using Common.Infrastructure.Enums;
 using Common.Infrastructure.Interfaces.Managers;
 using Common.Infrastructure.Interfaces.Models;
 using Common.Infrastructure.Interfaces.Plugin;
+using Common.UI.Interfaces;
 using Luminar.Core.Documents;
 using Luminar.DAM.Core.Interfaces;
 using Xunit;
@@ -23,7 +24,7 @@ namespace Luminar.TopBar.Models.Tests
     /// What the program using the library hands in, writing down what it is asked to do.
     /// </summary>
     internal class Caller : HistoryService, INodeNavigator, IPluginHelper, INavigationManager,
-        IRightPanelNavigationModel, ITopBarButtonsStateManager, IDispatcher, INewHistoryService, IRenderManager
+        IRightPanelNavigationModel, ITopBarButtonsStateManager, IDispatcher, INewHistoryService, IRenderManager, IEffectPopupControl
     {
         public readonly List<string> Calls = new List<string>();
         public NavigationToViewEnum CurrentModule = NavigationToViewEnum.LibraryView;
