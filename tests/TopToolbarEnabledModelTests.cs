@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Common.Infrastructure.DataModels;
 using Common.Infrastructure.Enums;
 using Common.Infrastructure.Events.Navigation;
 using Common.Infrastructure.Events.PanelsVisibility;
@@ -24,6 +25,13 @@ namespace Luminar.TopBar.Models.Tests
 
         private static ICommonCommandMediatorContainer Mediator =>
             CommandMediatorContainer.Instance.GetMediator<ICommonCommandMediatorContainer>();
+
+        private static void TurnOn(TopBarButtonsState state)
+        {
+            state.IsFullScreenEnabled = state.IsEnabledShare = state.IsSearchButtonVisible = true;
+            state.IsCatalogNavigationEnabled = state.IsRightPanelModuleChangeEnabled = true;
+            state.IsLibraryPanelChangeEnabled = state.IsPanelsViewButtonVisible = true;
+        }
 
         /// <summary>
         /// Builds the model as the program does and writes down every event it raises afterwards.
@@ -61,13 +69,7 @@ namespace Luminar.TopBar.Models.Tests
         public void ModuleNavigationSetsTheStateAndRaisesEveryButton()
         {
             _caller.IsPhotoshop = true;
-            _caller.Rule = state =>
-            {
-                state.IsCatalogNavigationEnabled = true;
-                state.IsSearchButtonVisible = true;
-                state.IsPanelsViewButtonVisible = true;
-                state.IsLibraryPanelChangeEnabled = true;
-            };
+            _caller.Rule = TurnOn;
             Create();
 
             Navigate(NavigationToViewEnum.EditView);
@@ -76,7 +78,7 @@ namespace Luminar.TopBar.Models.Tests
             Assert.Equal(new[]
             {
                 "Crop", "CatalogNavigation True", "SearchButton True", "PanelsView True", "LeftPanel False",
-                "Compare", "Share", "RightPanelMode False", "Library True", "Develop False", "History",
+                "Compare", "Share", "RightPanelMode True", "Library True", "Develop True", "History",
                 "ViewModule EditView"
             }, _log);
         }
@@ -85,7 +87,7 @@ namespace Luminar.TopBar.Models.Tests
         public void PanelsViewButtonIsHiddenInPluginMode()
         {
             _caller.IsPluginMode = true;
-            _caller.Rule = state => state.IsPanelsViewButtonVisible = true;
+            _caller.Rule = TurnOn;
             Create();
 
             Navigate(NavigationToViewEnum.EditView);
@@ -96,16 +98,7 @@ namespace Luminar.TopBar.Models.Tests
         [Fact]
         public void OnboardingLocksTheButtonsUntilAModuleChangeAfterIt()
         {
-            _caller.Rule = state =>
-            {
-                state.IsFullScreenEnabled = true;
-                state.IsEnabledShare = true;
-                state.IsSearchButtonVisible = true;
-                state.IsCatalogNavigationEnabled = true;
-                state.IsRightPanelModuleChangeEnabled = true;
-                state.IsLibraryPanelChangeEnabled = true;
-                state.IsPanelsViewButtonVisible = true;
-            };
+            _caller.Rule = TurnOn;
             var model = Create();
 
             model.SetEnabledForOnboarding(true);
@@ -250,28 +243,21 @@ namespace Luminar.TopBar.Models.Tests
         }
 
         [Fact]
-        public void FullScreenCommandRunsOnlyWhenTheModelAllowsIt()
+        public void CanExecuteAnswersFollowTheStateTheModuleAndTheNode()
         {
-            _caller.Rule = state => state.IsFullScreenEnabled = true;
+            _caller.Rule = TurnOn;
             var model = Create();
-            var runs = 0;
-            Mediator.ContentCommands.FullScreen.ActionExecute = () => runs++;
+            var fullScreenRuns = 0;
+            Mediator.ContentCommands.FullScreen.ActionExecute = () => fullScreenRuns++;
 
             Mediator.ContentCommands.FullScreen.Execute();
+            Assert.True(model.GetIsShareCanExecute());
             model.SetEnabledForOnboarding(true);
             Mediator.ContentCommands.FullScreen.Execute();
 
-            Assert.Equal(1, runs);
-        }
-
-        [Fact]
-        public void CanExecuteAnswersFollowTheStateTheModuleAndTheNode()
-        {
-            _caller.Rule = state => state.IsSearchButtonVisible = true;
-            var model = Create();
-
-            Assert.True(model.GetIsSearchCanExecute());
+            Assert.Equal(1, fullScreenRuns);
             Assert.False(model.GetIsShareCanExecute());
+            Assert.True(model.GetIsSearchCanExecute());
             Assert.False(model.GetAdjustersCommandCanExecute());
             _caller.CurrentModule = NavigationToViewEnum.EditView;
             Assert.True(model.GetAdjustersCommandCanExecute());

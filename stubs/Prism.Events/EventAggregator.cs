@@ -1,6 +1,4 @@
-// Stand-in for Prism's event aggregator, which no registry serves. Publish calls every subscriber,
-// in the order they subscribed, on the publishing thread (there is no UI thread here), and
-// subscribers are held strongly.
+// Stand-in for Prism's event aggregator, which no registry serves.
 using System;
 using System.Collections.Generic;
 
@@ -12,15 +10,12 @@ namespace Prism.Events
 
         public TEvent GetEvent<TEvent>() where TEvent : new()
         {
-            lock (_events)
+            if (!_events.TryGetValue(typeof(TEvent), out var pubSubEvent))
             {
-                if (!_events.TryGetValue(typeof(TEvent), out var pubSubEvent))
-                {
-                    pubSubEvent = new TEvent();
-                    _events.Add(typeof(TEvent), pubSubEvent);
-                }
-                return (TEvent)pubSubEvent;
+                pubSubEvent = new TEvent();
+                _events.Add(typeof(TEvent), pubSubEvent);
             }
+            return (TEvent)pubSubEvent;
         }
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for Prism's event aggregator, which no registry serves. Publish calls every subscriber,
-// in the order they subscribed, on the publishing thread (there is no UI thread here), and
-// subscribers are held strongly.
+// Stand-in for Prism's event aggregator, which no registry serves.
 namespace Prism.Events
 {
     public interface IEventAggregator
