@@ -20,15 +20,13 @@ namespace Example
     public class App : HistoryService, INavigationManager, ITopBarButtonsStateManager, IRightPanelNavigationModel,
         IPluginHelper, INodeNavigator, IRenderManager, INewHistoryService, IDispatcher
     {
-        public NavigationToViewEnum CurrentModule { get; set; } = NavigationToViewEnum.LibraryView;
-
         public bool IsCurrentNodeTrash { get; set; }
 
         public bool IsPluginMode => false;
 
         public event Action<bool> IsCompareVisibleChanged;
 
-        public NavigationToViewEnum GetCurrentModule() => CurrentModule;
+        public NavigationToViewEnum GetCurrentModule() => NavigationToViewEnum.LibraryView;
 
         /// <summary>
         /// The library browses and searches; editing shows crop instead.
