@@ -1,6 +1,7 @@
 using System;
 using Common.Core.Interfaces;
 using Common.Core.Models.History;
+using Common.Infrastructure.Enums;
 using Common.Infrastructure.Events.ExportEvents;
 using Common.Infrastructure.Events.UIEvents;
 using Common.Infrastructure.Mediators;
@@ -171,7 +172,7 @@ namespace Luminar.TopBar.Models
         }
 
         #region Event handlers
-        private void OnExportFinished(Common.Infrastructure.Enums.ExportResultEnum exportResult)
+        private void OnExportFinished(ExportResultEnum exportResult)
         {
             RaiseExportFinished();
         }
